@@ -435,6 +435,87 @@ namespace ORiN2.interop.CaoSQL
         }
     }
 
+    internal sealed partial class _ICaoSQLControllerEvents_EventProvider
+    {
+        event _ICaoSQLControllerEvents_OnChangeItemEventHandler _ICaoSQLControllerEvents_Event.OnChangeItem
+        {
+            add
+            {
+                add_OnChangeItem(value);
+            }
+            remove
+            {
+                remove_OnChangeItem(value);
+            }
+        }
+
+        event _ICaoSQLControllerEvents_OnChangeStateEventHandler _ICaoSQLControllerEvents_Event.OnChangeState
+        {
+            add
+            {
+                add_OnChangeState(value);
+            }
+            remove
+            {
+                remove_OnChangeState(value);
+            }
+        }
+
+        event _ICaoSQLControllerEvents_OnTriggerEventHandler _ICaoSQLControllerEvents_Event.OnTrigger
+        {
+            add
+            {
+                add_OnTrigger(value);
+            }
+            remove
+            {
+                remove_OnTrigger(value);
+            }
+        }
+
+        event _ICaoSQLControllerEvents_OnMessageEventHandler _ICaoSQLControllerEvents_Event.OnMessage
+        {
+            add
+            {
+                add_OnMessage(value);
+            }
+            remove
+            {
+                remove_OnMessage(value);
+            }
+        }
+
+        /// <summary>
+        /// Dispose calls this by name; C# allows it only as a method, not as a destructor. Every
+        /// helper still in the list is unadvised, then the connection point is released and both
+        /// fields are set to null, as when the last handler is removed.
+        /// </summary>
+#pragma warning disable CS0465
+        public void Finalize()
+#pragma warning restore CS0465
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint == null)
+                {
+                    return;
+                }
+                foreach (_ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper in m_aEventSinkHelpers)
+                {
+                    m_ConnectionPoint.Unadvise(_ICaoSQLControllerEvents_SinkHelper.m_dwCookie);
+                }
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                m_ConnectionPoint = null;
+                m_aEventSinkHelpers = null;
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+    }
+
     [ComImport]
     [Guid("89A82EF1-2F3E-49D7-B75D-6682462B69A9")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
@@ -507,6 +588,14 @@ namespace ORiN2.interop.CaoSQL
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(15)]
         public virtual extern void set_SettingData([In][MarshalAs(UnmanagedType.Struct)] object vntName, [In][MarshalAs(UnmanagedType.Struct)] object pvntVal);
+
+        public virtual extern event _ICaoSQLControllerEvents_OnChangeItemEventHandler OnChangeItem;
+
+        public virtual extern event _ICaoSQLControllerEvents_OnChangeStateEventHandler OnChangeState;
+
+        public virtual extern event _ICaoSQLControllerEvents_OnTriggerEventHandler OnTrigger;
+
+        public virtual extern event _ICaoSQLControllerEvents_OnMessageEventHandler OnMessage;
     }
 
     [ComImport]
@@ -686,5 +775,77 @@ namespace ORiN2.interop.CaoSQL
         [DispId(15)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         void set_SettingData([In][MarshalAs(UnmanagedType.Struct)] object vntName, [In][MarshalAs(UnmanagedType.Struct)] object pvntVal);
+    }
+
+    [ComImport]
+    [Guid("82353932-2585-4F53-9412-5858D1B9DFE0")]
+    [CoClass(typeof(CaoSQLEngineClass))]
+    public interface CaoSQLEngine : ICaoSQLEngine
+    {
+    }
+
+    [ComImport]
+    [Guid("1C61BAA2-7E70-44E9-8160-EB349ED2C0D8")]
+    [CoClass(typeof(CaoSQLControllerClass))]
+    public interface CaoSQLController : ICaoSQLController, _ICaoSQLControllerEvents_Event
+    {
+    }
+
+    [ComImport]
+    [Guid("A49597A1-5DF3-4C09-9339-3FFF80A6B69F")]
+    [CoClass(typeof(CaoSQLItemClass))]
+    public interface CaoSQLItem : ICaoSQLItem
+    {
+    }
+
+    [ComImport]
+    [Guid("48697BDE-1C16-4629-B5E3-D8B8C4000FBF")]
+    [CoClass(typeof(CaoSQLHistoryClass))]
+    public interface CaoSQLHistory : ICaoSQLHistory
+    {
+    }
+
+    [ComImport]
+    [Guid("D146EA43-FAB7-4AB5-A8D5-7B6C24657E4A")]
+    [CoClass(typeof(CaoControllerEventSinkClass))]
+    public interface CaoControllerEventSink : ICaoControllerEventSink
+    {
+    }
+
+    [ComImport]
+    [Guid("3E04C9E3-3BF6-470D-9BE0-7786A54A1D7B")]
+    [CoClass(typeof(CoAPEventSinkClass))]
+    public interface CoAPEventSink : ICoAPEventSink
+    {
+    }
+
+    [ComImport]
+    [Guid("1AA6DA40-2799-43B3-890D-99E21D898B97")]
+    [CoClass(typeof(RACEventSinkClass))]
+    public interface RACEventSink : IRACEventSink
+    {
+    }
+
+    /// <summary>
+    /// The message handed to OnMessage. No member of it is called here.
+    /// </summary>
+    public interface CaoSQLMessage
+    {
+    }
+
+    /// <summary>
+    /// The runtime reads ComEventInterface to hand a subscription on a controller to the event
+    /// provider, which advises a sink helper on the controller's connection point.
+    /// </summary>
+    [ComEventInterface(typeof(_ICaoSQLControllerEvents), typeof(_ICaoSQLControllerEvents_EventProvider))]
+    public interface _ICaoSQLControllerEvents_Event
+    {
+        event _ICaoSQLControllerEvents_OnChangeItemEventHandler OnChangeItem;
+
+        event _ICaoSQLControllerEvents_OnChangeStateEventHandler OnChangeState;
+
+        event _ICaoSQLControllerEvents_OnTriggerEventHandler OnTrigger;
+
+        event _ICaoSQLControllerEvents_OnMessageEventHandler OnMessage;
     }
 }
