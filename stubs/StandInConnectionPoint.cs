@@ -14,14 +14,13 @@ namespace CaoSQLStandIn
         private const int S_OK = 0;
         private const int E_NOTIMPL = unchecked((int)0x80004001);
         private const int E_NOINTERFACE = unchecked((int)0x80004002);
-        private const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
+        internal const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
 
         private static readonly Guid IID_IUnknown = new Guid("00000000-0000-0000-C000-000000000046");
 
         /// <summary>
         /// Keeps each connection point, and so the delegates of its table, alive until its last
-        /// reference is released. Its block is never freed: freeing it crashed Mono when a handler
-        /// was added again.
+        /// reference is released; then its block is freed.
         /// </summary>
         private static readonly HashSet<StandInConnectionPoint> alive = new HashSet<StandInConnectionPoint>();
 
@@ -46,7 +45,10 @@ namespace CaoSQLStandIn
 
         private readonly IntPtr instance;
 
-        private int references;
+        /// <summary>
+        /// Starts at 1, the reference of Create, which hands it to Marshal and then releases it.
+        /// </summary>
+        private int references = 1;
 
         private StandInConnectionPoint(StandInController controller)
         {
@@ -80,7 +82,9 @@ namespace CaoSQLStandIn
             {
                 alive.Add(point);
             }
-            return (IConnectionPoint)Marshal.GetObjectForIUnknown(point.instance);
+            IConnectionPoint connectionPoint = (IConnectionPoint)Marshal.GetObjectForIUnknown(point.instance);
+            Marshal.Release(point.instance);
+            return connectionPoint;
         }
 
         private int QueryInterface(IntPtr self, ref Guid riid, out IntPtr ppv)
@@ -103,6 +107,7 @@ namespace CaoSQLStandIn
                 {
                     alive.Remove(this);
                 }
+                Marshal.FreeHGlobal(instance);
             }
             return references;
         }

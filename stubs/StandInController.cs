@@ -12,8 +12,6 @@ namespace CaoSQLStandIn
 {
     public class StandInController : CaoSQLController, IConnectionPointContainer
     {
-        private const int CONNECT_E_NOCONNECTION = unchecked((int)0x80040200);
-
         private readonly List<StandInItem> items = new List<StandInItem>();
 
         private readonly Dictionary<object, object> settings = new Dictionary<object, object>();
@@ -148,7 +146,7 @@ namespace CaoSQLStandIn
         {
             if (riid != typeof(_ICaoSQLControllerEvents).GUID)
             {
-                throw new COMException("No connection point for this interface.", CONNECT_E_NOCONNECTION);
+                throw new COMException("No connection point for this interface.", StandInConnectionPoint.CONNECT_E_NOCONNECTION);
             }
             ppCP = StandInConnectionPoint.Create(this);
         }
