@@ -59,7 +59,7 @@ namespace ORiN2.interop.CaoSQL
     /// and OnMessage bind to these DispIds, so the numbers must stay as declared or events stop
     /// arriving.
     /// </summary>
-    [ComImport, SuppressUnmanagedCodeSecurity, Guid("B6E12C86-10B8-459E-A29D-E54199885EC6"), TypeLibType((short) 0x1000), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [ComImport, SuppressUnmanagedCodeSecurity, Guid("B6E12C86-10B8-459E-A29D-E54199885EC6"), TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _ICaoSQLControllerEvents
     {
         /// <summary>
@@ -83,21 +83,21 @@ namespace ORiN2.interop.CaoSQL
     /// <summary>
     /// A coclass with no class interface of its own, so calls to it go through IRACEventSink.
     /// </summary>
-    [ClassInterface(ClassInterfaceType.None), SuppressUnmanagedCodeSecurity, ComImport, Guid("BC7F2ADB-E49A-4F9E-9B57-822AF4CA3D32"), TypeLibType((short) 2)]
+    [ClassInterface(ClassInterfaceType.None), SuppressUnmanagedCodeSecurity, ComImport, Guid("BC7F2ADB-E49A-4F9E-9B57-822AF4CA3D32"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class RACEventSinkClass : IRACEventSink, RACEventSink
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
         public virtual extern void OnMessage([In, MarshalAs(UnmanagedType.IUnknown)] object pVal, [In, Optional, DefaultParameterValue(0)] int lOption);
     }
 
-    [ComImport, Guid("1AA6DA40-2799-43B3-890D-99E21D898B97"), SuppressUnmanagedCodeSecurity, TypeLibType((short) 0x1040)]
+    [ComImport, Guid("1AA6DA40-2799-43B3-890D-99E21D898B97"), SuppressUnmanagedCodeSecurity, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IRACEventSink
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
         void OnMessage([In, MarshalAs(UnmanagedType.IUnknown)] object pVal, [In, Optional, DefaultParameterValue(0)] int lOption);
     }
 
-    [SuppressUnmanagedCodeSecurity, ComImport, DefaultMember("Controller"), Guid("82353932-2585-4F53-9412-5858D1B9DFE0"), TypeLibType((short) 0x1040)]
+    [SuppressUnmanagedCodeSecurity, ComImport, DefaultMember("Controller"), Guid("82353932-2585-4F53-9412-5858D1B9DFE0"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface ICaoSQLEngine : IEnumerable
     {
         /// <summary>
@@ -141,7 +141,7 @@ namespace ORiN2.interop.CaoSQL
     [ComVisible(false)]
     public delegate void _ICaoSQLControllerEvents_OnTriggerEventHandler([In] int lTriggerId);
 
-    [ComImport, SuppressUnmanagedCodeSecurity, Guid("A49597A1-5DF3-4C09-9339-3FFF80A6B69F"), TypeLibType((short) 0x1040)]
+    [ComImport, SuppressUnmanagedCodeSecurity, Guid("A49597A1-5DF3-4C09-9339-3FFF80A6B69F"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface ICaoSQLItem
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
@@ -170,14 +170,14 @@ namespace ORiN2.interop.CaoSQL
         object get_Element([In] int lIndex1, [In, Optional, DefaultParameterValue(0)] int lIndex2, [In, Optional, DefaultParameterValue(0)] int lIndex3);
     }
 
-    [SuppressUnmanagedCodeSecurity, ComImport, TypeLibType((short) 0x1040), Guid("3E04C9E3-3BF6-470D-9BE0-7786A54A1D7B")]
+    [SuppressUnmanagedCodeSecurity, ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("3E04C9E3-3BF6-470D-9BE0-7786A54A1D7B")]
     public interface ICoAPEventSink
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
         void OnMessage([In, MarshalAs(UnmanagedType.IUnknown)] object pVal, [In, Optional, DefaultParameterValue(0)] int lOption);
     }
 
-    [SuppressUnmanagedCodeSecurity, ComImport, TypeLibType((short) 0x1040), Guid("48697BDE-1C16-4629-B5E3-D8B8C4000FBF")]
+    [SuppressUnmanagedCodeSecurity, ComImport, TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable), Guid("48697BDE-1C16-4629-B5E3-D8B8C4000FBF")]
     public interface ICaoSQLHistory
     {
         [return: MarshalAs(UnmanagedType.Struct)]
