@@ -92,30 +92,10 @@ namespace ORiN2.interop.CaoSQL
 
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = null;
-            Guid tmp = new Guid(new byte[]
-            {
-                134,
-                44,
-                225,
-                182,
-                184,
-                16,
-                158,
-                69,
-                162,
-                157,
-                229,
-                65,
-                153,
-                136,
-                94,
-                198
-            });
+            Guid riid = typeof(_ICaoSQLControllerEvents).GUID;
             // The connection point is looked up by the GUID of the event interface, so the sink
             // helpers passed to Advise must implement that same interface.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out connectionPoint);
-            m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)connectionPoint;
+            m_ConnectionPointContainer.FindConnectionPoint(ref riid, out m_ConnectionPoint);
             // The helper list is created together with the connection point. This keeps the
             // invariant that both are null or both are set, which the null checks in the add and
             // remove methods rely on.
