@@ -32,38 +32,38 @@ namespace ORiN2.interop.CaoSQL
         /// When no delegate of this kind is set the callback does nothing, because a helper created
         /// for one event kind still receives every event kind.
         /// </summary>
-        public void OnChangeItem(CaoSQLItem a)
+        public void OnChangeItem(CaoSQLItem pICSItem)
         {
             if (m_OnChangeItemDelegate != null)
             {
-                m_OnChangeItemDelegate(a);
+                m_OnChangeItemDelegate(pICSItem);
                 return;
             }
         }
 
-        public void OnChangeState(int a)
+        public void OnChangeState(int lNewVal)
         {
             if (m_OnChangeStateDelegate != null)
             {
-                m_OnChangeStateDelegate(a);
+                m_OnChangeStateDelegate(lNewVal);
                 return;
             }
         }
 
-        public void OnTrigger(int a)
+        public void OnTrigger(int lTriggerId)
         {
             if (m_OnTriggerDelegate != null)
             {
-                m_OnTriggerDelegate(a);
+                m_OnTriggerDelegate(lTriggerId);
                 return;
             }
         }
 
-        public void OnMessage(CaoSQLMessage a)
+        public void OnMessage(CaoSQLMessage pMsg)
         {
             if (m_OnMessageDelegate != null)
             {
-                m_OnMessageDelegate(a);
+                m_OnMessageDelegate(pMsg);
                 return;
             }
         }
@@ -144,22 +144,22 @@ namespace ORiN2.interop.CaoSQL
                     return;
                 }
                 int count = m_aEventSinkHelpers.Count;
-                int tmp = 0;
+                int i = 0;
                 // Removing from an empty list returns early, before the do-while loop reads index
                 // 0.
-                if (tmp >= count)
+                if (i >= count)
                 {
                     return;
                 }
                 do
                 {
-                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[tmp];
+                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[i];
                     // Only the first helper whose delegate of this event kind equals the handler
                     // is removed, so a handler added twice needs two removes. Helpers made for
                     // other event kinds hold null here and are skipped.
                     if (_ICaoSQLControllerEvents_SinkHelper.m_OnChangeItemDelegate != null && _ICaoSQLControllerEvents_SinkHelper.m_OnChangeItemDelegate.Equals(value))
                     {
-                        m_aEventSinkHelpers.RemoveAt(tmp);
+                        m_aEventSinkHelpers.RemoveAt(i);
                         // Unadvise uses the cookie stored at Advise time, so the cookie must stay
                         // on the helper for its whole life; without it the connection point keeps
                         // calling a helper that is no longer in the list.
@@ -175,9 +175,9 @@ namespace ORiN2.interop.CaoSQL
                         }
                         break;
                     }
-                    tmp++;
+                    i++;
                 }
-                while (tmp < count);
+                while (i < count);
             }
             finally
             {
@@ -225,17 +225,17 @@ namespace ORiN2.interop.CaoSQL
                     return;
                 }
                 int count = m_aEventSinkHelpers.Count;
-                int tmp = 0;
-                if (tmp >= count)
+                int i = 0;
+                if (i >= count)
                 {
                     return;
                 }
                 do
                 {
-                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[tmp];
+                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[i];
                     if (_ICaoSQLControllerEvents_SinkHelper.m_OnChangeStateDelegate != null && _ICaoSQLControllerEvents_SinkHelper.m_OnChangeStateDelegate.Equals(value))
                     {
-                        m_aEventSinkHelpers.RemoveAt(tmp);
+                        m_aEventSinkHelpers.RemoveAt(i);
                         m_ConnectionPoint.Unadvise(_ICaoSQLControllerEvents_SinkHelper.m_dwCookie);
                         if (count <= 1)
                         {
@@ -245,9 +245,9 @@ namespace ORiN2.interop.CaoSQL
                         }
                         break;
                     }
-                    tmp++;
+                    i++;
                 }
-                while (tmp < count);
+                while (i < count);
             }
             finally
             {
@@ -295,17 +295,17 @@ namespace ORiN2.interop.CaoSQL
                     return;
                 }
                 int count = m_aEventSinkHelpers.Count;
-                int tmp = 0;
-                if (tmp >= count)
+                int i = 0;
+                if (i >= count)
                 {
                     return;
                 }
                 do
                 {
-                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[tmp];
+                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[i];
                     if (_ICaoSQLControllerEvents_SinkHelper.m_OnTriggerDelegate != null && _ICaoSQLControllerEvents_SinkHelper.m_OnTriggerDelegate.Equals(value))
                     {
-                        m_aEventSinkHelpers.RemoveAt(tmp);
+                        m_aEventSinkHelpers.RemoveAt(i);
                         m_ConnectionPoint.Unadvise(_ICaoSQLControllerEvents_SinkHelper.m_dwCookie);
                         if (count <= 1)
                         {
@@ -315,9 +315,9 @@ namespace ORiN2.interop.CaoSQL
                         }
                         break;
                     }
-                    tmp++;
+                    i++;
                 }
-                while (tmp < count);
+                while (i < count);
             }
             finally
             {
@@ -365,17 +365,17 @@ namespace ORiN2.interop.CaoSQL
                     return;
                 }
                 int count = m_aEventSinkHelpers.Count;
-                int tmp = 0;
-                if (tmp >= count)
+                int i = 0;
+                if (i >= count)
                 {
                     return;
                 }
                 do
                 {
-                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[tmp];
+                    _ICaoSQLControllerEvents_SinkHelper _ICaoSQLControllerEvents_SinkHelper = (_ICaoSQLControllerEvents_SinkHelper)m_aEventSinkHelpers[i];
                     if (_ICaoSQLControllerEvents_SinkHelper.m_OnMessageDelegate != null && _ICaoSQLControllerEvents_SinkHelper.m_OnMessageDelegate.Equals(value))
                     {
-                        m_aEventSinkHelpers.RemoveAt(tmp);
+                        m_aEventSinkHelpers.RemoveAt(i);
                         m_ConnectionPoint.Unadvise(_ICaoSQLControllerEvents_SinkHelper.m_dwCookie);
                         if (count <= 1)
                         {
@@ -385,9 +385,9 @@ namespace ORiN2.interop.CaoSQL
                         }
                         break;
                     }
-                    tmp++;
+                    i++;
                 }
-                while (tmp < count);
+                while (i < count);
             }
             finally
             {
