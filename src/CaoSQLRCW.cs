@@ -37,7 +37,6 @@ namespace ORiN2.interop.CaoSQL
             if (m_OnChangeItemDelegate != null)
             {
                 m_OnChangeItemDelegate(pICSItem);
-                return;
             }
         }
 
@@ -46,7 +45,6 @@ namespace ORiN2.interop.CaoSQL
             if (m_OnChangeStateDelegate != null)
             {
                 m_OnChangeStateDelegate(lNewVal);
-                return;
             }
         }
 
@@ -55,7 +53,6 @@ namespace ORiN2.interop.CaoSQL
             if (m_OnTriggerDelegate != null)
             {
                 m_OnTriggerDelegate(lTriggerId);
-                return;
             }
         }
 
@@ -64,7 +61,6 @@ namespace ORiN2.interop.CaoSQL
             if (m_OnMessageDelegate != null)
             {
                 m_OnMessageDelegate(pMsg);
-                return;
             }
         }
 
