@@ -409,10 +409,7 @@ namespace ORiN2.interop.CaoSQL
             Finalize();
             System.GC.SuppressFinalize(this);
         }
-    }
 
-    internal sealed partial class _ICaoSQLControllerEvents_EventProvider
-    {
         event _ICaoSQLControllerEvents_OnChangeItemEventHandler _ICaoSQLControllerEvents_Event.OnChangeItem
         {
             add
